@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The stand-in for the engine is one world, so the tests take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class play {
+    // a new run with the example's scene of that name
+    public static T scene<T> (string name) where T : MaingameAbstractBehavior {
+        PlayerLoop.reset();
+        game.load(name);
+        return (T)game.maingame;
+    }
+
+    // runs frames until done says so; false when it never did
+    public static bool until (Func<bool> done, float seconds = 60f) {
+        for (int i = 0; i < seconds / Time.step; i++) {
+            if (done()) {
+                return true;
+            }
+            game.frame();
+        }
+        return done();
+    }
+
+    public static void frames (float seconds) {
+        until(() => false, seconds);
+    }
+}
