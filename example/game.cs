@@ -28,6 +28,7 @@ public static class game {
         player = null;
         switch (name) {
             case "init": maingame = init_scene.build(); break;
+            case "spring": maingame = spring_scene.build(); break;
         }
         _label_text = "";
     }
@@ -76,5 +77,22 @@ public static class game {
     // held down from the next frame on
     public static void axis (string name, float value) {
         Input.set_axis(name, value);
+    }
+
+    // lets go of both sticks
+    public static void stop () {
+        Input.clear(true);
+    }
+
+    // full stick from one point toward another, as the camera turns the stick into the world
+    public static void walk (Transform camera, Vector3 from, Vector3 to) {
+        Vector3 d = to - from;
+        Vector3 r = camera.TransformDirection(1, 0, 0);
+        Vector3 f = camera.TransformDirection(0, 0, 1);
+        float h = (d.x * r.x + d.z * r.z) / (r.x * r.x + r.z * r.z);
+        float v = (d.x * f.x + d.z * f.z) / (f.x * f.x + f.z * f.z);
+        float most = Math.Max(Math.Abs(h), Math.Abs(v));
+        axis("Horizontal", h / most);
+        axis("Vertical", v / most);
     }
 }

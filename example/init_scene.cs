@@ -9,7 +9,7 @@ public static class init_scene {
     public static int visits;
 
     public static init_maingame_behavior build () {
-        init_maingame_behavior m = game.maingame_of<init_maingame_behavior>("init");
+        init_maingame_behavior m = game.maingame_of<init_maingame_behavior>("spring");
 
         game.add<quit_listener_behavior>("quit listener");
 

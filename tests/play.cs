@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,20 @@ static class play {
             game.frame();
         }
         return done();
+    }
+
+    // plays the example's scene through, as the example's player does, and lists the states its
+    // debug label went through
+    public static List<string> through (string name, float seconds = 120f) {
+        MaingameAbstractBehavior m = scene<MaingameAbstractBehavior>(name);
+        List<string> states = new List<string>();
+        until(() => {
+            if (m.debugLabel.text != "" && (states.Count == 0 || states[states.Count - 1] != m.debugLabel.text)) {
+                states.Add(m.debugLabel.text);
+            }
+            return game.scene != name;
+        }, seconds);
+        return states;
     }
 
     public static void frames (float seconds) {
