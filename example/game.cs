@@ -29,6 +29,7 @@ public static class game {
         switch (name) {
             case "init": maingame = init_scene.build(); break;
             case "spring": maingame = spring_scene.build(); break;
+            case "summer": maingame = summer_scene.build(); break;
         }
         _label_text = "";
     }

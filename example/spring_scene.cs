@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class spring_scene {
     public static spring_maingame_behavior build () {
-        spring_maingame_behavior m = game.maingame_of<spring_maingame_behavior>("init");
+        spring_maingame_behavior m = game.maingame_of<spring_maingame_behavior>("summer");
 
         m.kid = game.add<spring_kid_behavior>("kid");
         m.kid.camera_focus = game.place("camera focus", new Vector3(0, 1, 0), m.kid.transform);
