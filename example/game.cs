@@ -30,6 +30,7 @@ public static class game {
             case "init": maingame = init_scene.build(); break;
             case "spring": maingame = spring_scene.build(); break;
             case "summer": maingame = summer_scene.build(); break;
+            case "fall": maingame = fall_scene.build(); break;
         }
         _label_text = "";
     }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class summer_scene {
     public static summer_maingame_behavior build () {
-        summer_maingame_behavior m = game.maingame_of<summer_maingame_behavior>("init");
+        summer_maingame_behavior m = game.maingame_of<summer_maingame_behavior>("fall");
 
         m.park = new GameObject("park");
         m.swing_fulcrum = game.add<Rigidbody>("swing fulcrum", m.park.transform);

@@ -15,7 +15,7 @@ public class summer_tests {
             return game.scene != "summer";
         }, 120f));
         Assert.Equal(new[] { StateEnum.starting, StateEnum.swing, StateEnum.flying, StateEnum.end_flying, StateEnum.zoom_out, StateEnum.ending }, states);
-        Assert.Equal("init", game.scene);
+        Assert.Equal("fall", game.scene);
     }
 
     [Fact]
