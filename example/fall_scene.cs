@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class fall_scene {
     public static fall_maingame_behavior build () {
-        fall_maingame_behavior m = game.maingame_of<fall_maingame_behavior>("init");
+        fall_maingame_behavior m = game.maingame_of<fall_maingame_behavior>("winter");
 
         m.controlsFader = game.add<controls_fader_behavior>("controls fader");
         m.controlsFader.controls = game.add<CanvasGroup>("controls hint");

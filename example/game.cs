@@ -31,6 +31,7 @@ public static class game {
             case "spring": maingame = spring_scene.build(); break;
             case "summer": maingame = summer_scene.build(); break;
             case "fall": maingame = fall_scene.build(); break;
+            case "winter": maingame = winter_scene.build(); break;
         }
         _label_text = "";
     }

@@ -15,7 +15,7 @@ public class fall_tests {
             return game.scene != "fall";
         }, 120f));
         Assert.Equal(new[] { StateEnum.start, StateEnum.forest, StateEnum.transition, StateEnum.balloons, StateEnum.ending }, states);
-        Assert.Equal("init", game.scene);
+        Assert.Equal("winter", game.scene);
     }
 
     [Fact]
