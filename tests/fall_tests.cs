@@ -6,15 +6,7 @@ using static fall_maingame_behavior;
 public class fall_tests {
     [Fact]
     public void the_playthrough_reaches_the_next_scene_through_each_state () {
-        fall_maingame_behavior m = play.scene<fall_maingame_behavior>("fall");
-        List<StateEnum> states = new List<StateEnum> { m.state };
-        Assert.True(play.until(() => {
-            if (states[states.Count - 1] != m.state) {
-                states.Add(m.state);
-            }
-            return game.scene != "fall";
-        }, 120f));
-        Assert.Equal(new[] { StateEnum.start, StateEnum.forest, StateEnum.transition, StateEnum.balloons, StateEnum.ending }, states);
+        Assert.Equal(new[] { "start", "forest", "transition", "balloons", "ending" }, play.through<fall_maingame_behavior>("fall", m => m.state));
         Assert.Equal("winter", game.scene);
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class init_tests {
@@ -25,7 +26,8 @@ public class init_tests {
         play.scene<init_maingame_behavior>("init");
         game.frame();
         quit_listener_behavior first = (quit_listener_behavior)UnityEngine.Object.FindObjectOfType(typeof(quit_listener_behavior));
-        game.load("init");
+        SceneManager.LoadScene("init");
+        game.frame();
         game.player = null;
         game.frame();
         Assert.True(first);

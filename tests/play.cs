@@ -25,17 +25,19 @@ static class play {
         return done();
     }
 
-    // plays the example's scene through, as the example's player does, and lists the states its
-    // debug label went through
-    public static List<string> through (string name, float seconds = 120f) {
-        MaingameAbstractBehavior m = scene<MaingameAbstractBehavior>(name);
+    // plays the example's scene through, as the example's player does, and lists the states it
+    // went through: as its debug label shows them, or as state reads them
+    public static List<string> through<T> (string name, Func<T, object> state = null) where T : MaingameAbstractBehavior {
+        T m = scene<T>(name);
+        state = state ?? (s => s.debugLabel.text);
         List<string> states = new List<string>();
         until(() => {
-            if (m.debugLabel.text != "" && (states.Count == 0 || states[states.Count - 1] != m.debugLabel.text)) {
-                states.Add(m.debugLabel.text);
+            string now = state(m).ToString();
+            if (now != "" && (states.Count == 0 || states[states.Count - 1] != now)) {
+                states.Add(now);
             }
             return game.scene != name;
-        }, seconds);
+        }, 120f);
         return states;
     }
 

@@ -4,7 +4,7 @@ using Xunit;
 public class spring_tests {
     [Fact]
     public void the_playthrough_reaches_the_next_scene_through_each_state () {
-        Assert.Equal(new[] { "start", "room", "room_to_mine", "mine", "mine_to_room", "end" }, play.through("spring"));
+        Assert.Equal(new[] { "start", "room", "room_to_mine", "mine", "mine_to_room", "end" }, play.through<spring_maingame_behavior>("spring"));
         Assert.Equal("summer", game.scene);
     }
 

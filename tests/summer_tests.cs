@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static summer_maingame_behavior;
@@ -6,15 +5,7 @@ using static summer_maingame_behavior;
 public class summer_tests {
     [Fact]
     public void the_playthrough_reaches_the_next_scene_through_each_state () {
-        summer_maingame_behavior m = play.scene<summer_maingame_behavior>("summer");
-        List<StateEnum> states = new List<StateEnum> { m.state };
-        Assert.True(play.until(() => {
-            if (states[states.Count - 1] != m.state) {
-                states.Add(m.state);
-            }
-            return game.scene != "summer";
-        }, 120f));
-        Assert.Equal(new[] { StateEnum.starting, StateEnum.swing, StateEnum.flying, StateEnum.end_flying, StateEnum.zoom_out, StateEnum.ending }, states);
+        Assert.Equal(new[] { "starting", "swing", "flying", "end_flying", "zoom_out", "ending" }, play.through<summer_maingame_behavior>("summer", m => m.state));
         Assert.Equal("fall", game.scene);
     }
 

@@ -4,7 +4,7 @@ using Xunit;
 public class winter_tests {
     [Fact]
     public void the_playthrough_reaches_the_title_through_each_state () {
-        Assert.Equal(new[] { "start", "snowball", "igloo", "transition", "palace", "end_palace", "cocoa", "kitchen" }, play.through("winter"));
+        Assert.Equal(new[] { "start", "snowball", "igloo", "transition", "palace", "end_palace", "cocoa", "kitchen" }, play.through<winter_maingame_behavior>("winter"));
         Assert.Equal("init", game.scene);
     }
 

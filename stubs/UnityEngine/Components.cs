@@ -81,7 +81,7 @@ namespace UnityEngine {
     public class AnimationState {
         public int layer;
 
-        public float length { get; }
+        internal float length;
 
         internal float time;
 
