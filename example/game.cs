@@ -82,7 +82,7 @@ public static class game {
         Input.set_axis(name, value);
     }
 
-    // lets go of both sticks
+    // lets go of the sticks and the keys
     public static void stop () {
         Input.clear(true);
     }
