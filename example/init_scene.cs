@@ -31,7 +31,7 @@ public static class init_scene {
         return m;
     }
 
-    static int listeners () {
+    public static int listeners () {
         return GameObject.all.FindAll(g => g.GetComponent<quit_listener_behavior>()).Count;
     }
 

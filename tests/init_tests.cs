@@ -31,7 +31,7 @@ public class init_tests {
         game.player = null;
         game.frame();
         Assert.True(first);
-        Assert.Single(GameObject.all.FindAll(g => g.GetComponent<quit_listener_behavior>()));
+        Assert.Equal(1, init_scene.listeners());
 
         Input.press(KeyCode.Escape);
         Assert.False(game.frame());
