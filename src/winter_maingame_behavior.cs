@@ -227,6 +227,9 @@ public class winter_maingame_behavior : MaingameAbstractBehavior
 			{
 				_progress = 0;
 				
+				// The view the player turned to is saved so the blend starts from it.
+				_previous_camera_rot = mainCamera.transform.rotation;
+				
 				state = StateEnum.end_palace;
 			}
 			
@@ -239,7 +242,7 @@ public class winter_maingame_behavior : MaingameAbstractBehavior
 			// This reuses igloo_enter_duration, so the walk to the throne takes as long as the
 			// igloo entry.
 			mainCamera.transform.position = Vector3.Lerp( palace.camera_pos.position, palace.ending_camera_pos.position, _progress );
-			mainCamera.transform.rotation = Quaternion.Slerp( palace.camera_pos.rotation, palace.ending_camera_pos.rotation, _progress );
+			mainCamera.transform.rotation = Quaternion.Slerp( _previous_camera_rot, palace.ending_camera_pos.rotation, _progress );
 			
 			if(_progress >= 1)
 			{

@@ -46,6 +46,20 @@ public class winter_tests {
     }
 
     [Fact]
+    public void the_blend_to_the_throne_starts_from_the_view_the_player_turned_to () {
+        winter_maingame_behavior m = play.scene<winter_maingame_behavior>("winter");
+        play.until(() => m.debugLabel.text == "palace");
+        System.Action walk = game.player;
+        game.player = () => { walk(); game.axis("RStickH", 1f); };
+        play.frames(0.5f);
+        game.player = walk;
+        play.until(() => m.debugLabel.text == "end_palace");
+        float turned = m.mainCamera.transform.eulerAngles.y;
+        game.frame();
+        Assert.InRange(Mathf.DeltaAngle(turned, m.mainCamera.transform.eulerAngles.y), -3f, 3f);
+    }
+
+    [Fact]
     public void the_ball_grows_with_its_flat_travel_only_and_its_drag_falls_as_it_grows () {
         winter_maingame_behavior m = rolling();
         m.snowball.transform.position += new Vector3(1, 5, 0);
