@@ -17,11 +17,9 @@ public class globals {
     /// a is in degrees: 0 gives (0, -r) and 90 gives (r, 0).
     /// </summary>
     public static Vector2 pol2cart (float a, float r) {
-        const float pol2cart = Mathf.PI / 180;
-
         return new Vector2(
-            (float)Mathf.Sin(a * pol2cart) * r,
-            (float)(-Mathf.Cos(a * pol2cart)) * r
+            Mathf.Sin(a * Mathf.Deg2Rad) * r,
+            -Mathf.Cos(a * Mathf.Deg2Rad) * r
             );
     }
 
