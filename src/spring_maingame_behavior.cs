@@ -169,8 +169,7 @@ public class spring_maingame_behavior : MaingameAbstractBehavior {
                     _progress += Time.deltaTime;
                     // While the transition animation plays, the camera turns over one second from
                     // facing the kid to the authored rotation.
-                    Quaternion r = Quaternion.Slerp(Quaternion.LookRotation(kid.camera_focus.position - mainCamera.transform.position), room_to_mine_camera_pos.rotation, _progress);
-                    mainCamera.transform.rotation = r;
+                    mainCamera.transform.rotation = Quaternion.Slerp(Quaternion.LookRotation(kid.camera_focus.position - mainCamera.transform.position), room_to_mine_camera_pos.rotation, _progress);
                 } else {
                     room.SetActive(false);
                     mine.active = true;
